@@ -41,7 +41,7 @@ namespace ConsoleAppExample.Tests
                 Assert.True(int.Parse(m.Groups[1].Value) >= 1000);
             }
 
-            Assert.True(log.IndexOf("[Information] Just because....") < perf[0].Index);
+            Assert.InRange(log.IndexOf("[Information] Just because...."), 0, perf[0].Index);
             Assert.Matches(
                 @"\[Error\] StoredProcException: Stored proc failed for some reason\.\.\.\s+StoredProcName=yourStoredProcName\s+Parameters=param1=101\s+" +
                 @"InnerException ApplicationException: The database would have failed here\.\.\.\.\s+CustomerId=101\s*$",
