@@ -26,8 +26,7 @@ namespace ConsoleAppExample
             listOfCustomers.Add(90);
             listOfCustomers.Add(101);
 
-            // A single outer try means the first failure ends the loop, so customer 101, the last
-            // in the list, is the only one that never reaches sp.Stop().
+            // A single outer try means the first failure ends the loop; its timer is still stopped.
             try // outer try block in your component
             {
                 SuperLogger.WriteLog("Just because....");
@@ -40,22 +39,25 @@ namespace ConsoleAppExample
                 // *** START PERFLOGGER
                 //
                 PerfLogger sp = new PerfLogger("SuperLoggerCustomerProcess", timerInfo);
+                try
+                {
+                    currCustId = custId;
 
-                currCustId = custId;
+                    // make purchases... do important business stuff...
 
-                // make purchases... do important business stuff...
+                    string makePurchasesResult = MakePurchases(currCustId);
+                    // For customer 101 this throws a StoredProcException, which skips the sleep below.
+                    string storedProcResults = DoReallyComplicatedStuff(currCustId);
 
-                string makePurchasesResult = MakePurchases(currCustId);
-                // For customer 101 this throws a StoredProcException, which skips the sleep and
-                // sp.Stop() below.
-                string storedProcResults = DoReallyComplicatedStuff(currCustId);
-
-                System.Threading.Thread.Sleep(1000);
-
+                    System.Threading.Thread.Sleep(1000);
+                }
+                finally
+                {
                 //
                 // *** END PERFLOGGER
                 //
                     sp.Stop();
+                }
                 } // end of foreach over customers
                 
             } // end of outer try block in your component

@@ -34,18 +34,19 @@ namespace ConsoleAppExample.Tests
             string log = Capture(() => typeof(SuperLogger).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
 
             MatchCollection perf = Regex.Matches(log, @"\[Performance\] SuperLoggerCustomerProcess took (\d+) ms\s+CustomerID=(\d+)");
-            Assert.Equal(3, perf.Count);
-            Assert.Equal(new[] { "23", "64", "90" }, new[] { perf[0].Groups[2].Value, perf[1].Groups[2].Value, perf[2].Groups[2].Value });
-            foreach (Match m in perf)
+            // the failing customer 101 is still timed, without the one second sleep
+            Assert.Equal(4, perf.Count);
+            Assert.Equal(new[] { "23", "64", "90", "101" }, new[] { perf[0].Groups[2].Value, perf[1].Groups[2].Value, perf[2].Groups[2].Value, perf[3].Groups[2].Value });
+            for (int i = 0; i < 3; i++)
             {
-                Assert.True(int.Parse(m.Groups[1].Value) >= 1000);
+                Assert.True(int.Parse(perf[i].Groups[1].Value) >= 1000);
             }
 
             Assert.InRange(log.IndexOf("[Information] Just because...."), 0, perf[0].Index);
             Assert.Matches(
                 @"\[Error\] StoredProcException: Stored proc failed for some reason\.\.\.\s+StoredProcName=yourStoredProcName\s+Parameters=param1=101\s+" +
                 @"InnerException ApplicationException: The database would have failed here\.\.\.\.\s+CustomerId=101\s*$",
-                log.Substring(perf[2].Index));
+                log.Substring(perf[3].Index));
         }
 
         [Fact]
