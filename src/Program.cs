@@ -38,7 +38,7 @@ namespace ConsoleAppExample
                 //
                 // *** START PERFLOGGER
                 //
-                PerfLogger sp = new PerfLogger("SuperLoggerCustomerProcess", timerInfo);
+                PerfLogger perfLogger = new PerfLogger("SuperLoggerCustomerProcess", timerInfo);
                 try
                 {
                     currCustId = custId;
@@ -56,7 +56,7 @@ namespace ConsoleAppExample
                 //
                 // *** END PERFLOGGER
                 //
-                    sp.Stop();
+                    perfLogger.Stop();
                 }
                 } // end of foreach over customers
                 
